@@ -1,0 +1,9 @@
+namespace SELDELIN.Interfaces
+{
+    public interface IAppLauncher
+    {
+        bool IsAppInstalled(string app);
+        bool OpenExternalApp(string app);
+        void ViewAppInStore(string app);
+    }
+}
