@@ -46,9 +46,11 @@ namespace Xamarin.Forms.Xaml
                     BindableObject.SetValue(target, name, key == null ? value : Application.Current.Resources[key]);
                 }
             }
-            // only a name outside a DataTemplate has a field
-            var field = root.GetType().GetField((string)element.Attribute(X + "Name") ?? "", BindingFlags.Instance | BindingFlags.NonPublic);
-            field?.SetValue(root, target);
+            if (element.Attribute(X + "Name") is XAttribute field)
+            {
+                // only a name outside a DataTemplate has a field
+                root.GetType().GetField(field.Value, BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(root, target);
+            }
             foreach (var child in element.Elements())
             {
                 // a property element such as ListView.Header, else the type's content property
