@@ -4,7 +4,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using SELDELIN.Models;
 using SELDELIN.Services;
-using SELDELIN;
 using SELDELIN.Interfaces;
 
 namespace SELDELIN
@@ -44,7 +43,7 @@ namespace SELDELIN
                 return;
             }
                 
-            var menuItem = (e.SelectedItem as SELDELIN.Models.MenuItem);
+            var menuItem = e.SelectedItem as SELDELIN.Models.MenuItem;
 
             ((ListView)sender).SelectedItem = null;
 
